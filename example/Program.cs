@@ -22,7 +22,7 @@ public static class Program
         {
             Add<Ads>(("UnityID_Android", "1234567"), ("AdmobID_Android", "ca-app-pub-0000000000000000/1111111111"),
                 ("AdmobID_Banner_Android", "ca-app-pub-0000000000000000/2222222222"), ("useBanner", true),
-                ("adsEvery", 3), ("limitRewardVideo", 5)),
+                ("adsEvery", 3), ("adsCrossPromotionEvery", 1), ("limitRewardVideo", 5)),
             Add<ElriDexHelper>(("rateUrl", "market://details?id=com.example.game"),
                 ("likeUrl", "https://example.com/game"), ("moreGamesUrl", "https://example.com/games")),
             Add<ElriDexGUIManager>(("splashWin", splash), ("loadingWin", loading)),

@@ -407,6 +407,7 @@ public class Ads : MonoBehaviour
     }
     public void ShowMoreApps()
     {
+        ElriDexHelper.instance.MoreGames();
     }
 
     public void CheckForAds(bool now = false)
@@ -572,6 +573,7 @@ public class Ads : MonoBehaviour
 
     public void ShowCrossPromotionAds()
     {
+        ShowMoreApps();
     }
 
     public void CacheCrossPromotionAds()
@@ -581,12 +583,18 @@ public class Ads : MonoBehaviour
     public void CheckForCrossPromotionAds()
     {
         Debug.Log("Check For Cross Promotion ...");
-
+        adsCPCount++;
+        if (adsCPCount == adsCrossPromotionEvery)
+        {
+            adsCPCount = 0;
+            StartCoroutine(_DelayShowCrossPromotionAds());
+        }
     }
 
     IEnumerator _DelayShowCrossPromotionAds()
     {
         yield return null;
+        ShowCrossPromotionAds();
     }
     //
     // Admob  Ads - This function will request a banner from Admob service

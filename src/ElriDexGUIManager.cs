@@ -40,7 +40,6 @@ public class ElriDexGUIManager : MonoBehaviour
 
     private IEnumerator _ShowSplashWin(float t, SplashWinDel callback)
     {
-        // With no splashWin, the callback never runs.
         if (splashWin != null)
         {
             splashWin.gameObject.SetActive(true);
@@ -59,19 +58,23 @@ public class ElriDexGUIManager : MonoBehaviour
             }
 
             splashWin.gameObject.SetActive(false);
+        }
 
-            if (callback != null)
-            {
-                callback();
-            }
+        if (callback != null)
+        {
+            callback();
         }
     }
 
     public void ShowLoadingWin(bool show)
     {
+        if (loadingWin == null)
+        {
+            return;
+        }
+
         if (show)
         {
-            // Unlike Awake, this does not check loadingWin for null.
             loadingWin.gameObject.SetActive(true);
         }
         else

@@ -108,10 +108,21 @@ public class JobsTests : IDisposable
         Assert.False(loading.activeSelf);
     }
 
+    [Fact]
+    public void WithoutWindowsTheSplashStillLoadsTheSceneAndLoadingIsSkipped()
+    {
+        ElriDexGUIManager gui = Add<ElriDexGUIManager>();
+        Add<ElriDexWinMain>(("loadSceneName", "Menu"));
+        Assert.Contains("Scene 'Menu' loaded", Start());
+        gui.ShowLoadingWin(true);
+        gui.ShowLoadingWin(false);
+    }
+
     [Theory]
     [InlineData("btRate_clicked", "Page opened: store-page")]
     [InlineData("btLike_clicked", "Page opened: social-page")]
     [InlineData("btMoreGames_clicked", "Page opened: games-page")]
+    [InlineData("bt_MoreApps_clicked", "Page opened: games-page")]
     [InlineData("bt_TestChartBoost_clicked", "Scene 'ChartboostExample' loaded")]
     [InlineData("bt_ShowAds_clicked", " ad shown")]
     public void ButtonDoesItsJob(string button, string shown)
@@ -119,6 +130,16 @@ public class JobsTests : IDisposable
         Start();
         Click(button);
         Assert.Contains(shown, Played(6));
+    }
+
+    [Fact]
+    public void CrossPromotionShowsTheGamesPageOnEveryNthCheck()
+    {
+        Start(("adsCrossPromotionEvery", 2));
+        ElriDexHelper.instance.CrossPromotion();
+        Assert.DoesNotContain("games-page", Played(0.1f));
+        ElriDexHelper.instance.CrossPromotion();
+        Assert.Contains("Page opened: games-page", Played(0.1f));
     }
 
     [Theory]
