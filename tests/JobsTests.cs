@@ -21,7 +21,7 @@ public class JobsTests : IDisposable
 
     public JobsTests()
     {
-        Frames.Play(10);
+        Frames.Play(10); // what an earlier test left running ends first
         Ads.instance = null;
         typeof(Advertisement).GetProperty("isInitialized").SetValue(null, false);
         game.SetActive(false);
