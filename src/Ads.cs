@@ -118,10 +118,11 @@ public class Ads : MonoBehaviour
     }
     public string GetDebugInfoString()
     {
-        instance.info += "IsLimitRewardVideo : " + IsLimitRewardVideo + "\n";
-        instance.info += "limitRewardVideo : " + limitRewardVideo + "\n";
-        instance.info += "rewardVideoCounter : " + rewardVideoCounter;
-        return instance.info;
+        string debugInfo = instance.info;
+        debugInfo += "IsLimitRewardVideo : " + IsLimitRewardVideo + "\n";
+        debugInfo += "limitRewardVideo : " + limitRewardVideo + "\n";
+        debugInfo += "rewardVideoCounter : " + rewardVideoCounter;
+        return debugInfo;
     }
     public void Inits()
     {
@@ -609,10 +610,14 @@ public class Ads : MonoBehaviour
 		string adUnitId = "unexpected_platform";
 #endif
 
+        if (bannerView != null)
+        {
+            bannerView.Destroy();
+        }
         bannerView = new BannerView(adUnitId, AdSize.SmartBanner, bannerPos);
         bannerView.OnAdLoaded += HandleAdLoaded;
         bannerView.OnAdFailedToLoad += HandleAdFailedToLoad;
-        bannerView.OnAdLoaded += HandleAdOpened;
+        bannerView.OnAdOpening += HandleAdOpened;
         bannerView.OnAdClosed += HandleAdClosed;
         bannerView.OnAdLeavingApplication += HandleAdLeftApplication;
         AdRequest request = new AdRequest.Builder().Build();

@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads SDK (AdMob): no ad service is reached; a load succeeds for
-// any ad unit id but an empty one, and an ad shown or hidden is printed.
+// any ad unit id but an empty one, and an ad shown, hidden or destroyed is printed.
 using System;
 using UnityEngine;
 
@@ -70,6 +70,7 @@ namespace GoogleMobileAds.Api
 
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
 
@@ -99,6 +100,11 @@ namespace GoogleMobileAds.Api
         public void Hide()
         {
             Debug.Log("AdMob: banner ad hidden");
+        }
+
+        public void Destroy()
+        {
+            Debug.Log("AdMob: banner ad destroyed");
         }
     }
 }
