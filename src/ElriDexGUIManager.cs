@@ -24,7 +24,7 @@ public class ElriDexGUIManager : MonoBehaviour
 
         if (loadingWin != null)
         {
-            loadingWin.gameObject.SetActive(false);
+            loadingWin.SetActive(false);
         }
     }
 
@@ -75,11 +75,11 @@ public class ElriDexGUIManager : MonoBehaviour
 
         if (show)
         {
-            loadingWin.gameObject.SetActive(true);
+            loadingWin.SetActive(true);
         }
         else
         {
-            loadingWin.gameObject.SetActive(false);
+            loadingWin.SetActive(false);
         }
     }
 }

@@ -57,8 +57,6 @@ namespace UnityEngine
 
         public bool activeSelf { get; private set; } = true;
 
-        public GameObject gameObject => this;
-
         // As in Unity, the scripts of an inactive object wake when it is first made active.
         public T AddComponent<T>() where T : Component, new()
         {
